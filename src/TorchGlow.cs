@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class TorchGlow : MonoBehaviour
+{
+    Animator animator;
+    SpriteRenderer spriteRenderer;
+    float brightness = 0.05f;
+    // Start is called before the first frame update
+    void Start()
+    {
+        animator = GetComponent<Animator>();
+        spriteRenderer = GetComponent<SpriteRenderer>();
+        // Alpha is applied only at start; MakeBrighter changes the stored value but not the colour
+        // shown.
+        spriteRenderer.color = new Color(1,1,1,brightness);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(!GameManager.paused)
+        {
+            if(animator.enabled == false)
+            {
+                animator.enabled = true;
+            }
+        }
+        else
+        {
+            animator.enabled = false;
+        }
+    }
+    public void MakeBrighter()
+    {
+        brightness = 0.15f;
+    }
+}
