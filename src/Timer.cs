@@ -43,8 +43,7 @@ public class Timer : MonoBehaviour
             }
             else
             {
-                // From 10 minutes on no colon is added, so the minutes and seconds run together.
-                minuteText = "" + minute;
+                minuteText = "" + minute + ":";
             }
                 
         }

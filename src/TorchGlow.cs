@@ -10,8 +10,7 @@ public class TorchGlow : MonoBehaviour
     {
         animator = GetComponent<Animator>();
         spriteRenderer = GetComponent<SpriteRenderer>();
-        // Alpha is applied only at start; MakeBrighter changes the stored value but not the colour
-        // shown.
+        // Alpha is applied at start and again by MakeBrighter.
         spriteRenderer.color = new Color(1,1,1,brightness);
     }
 
@@ -33,5 +32,6 @@ public class TorchGlow : MonoBehaviour
     public void MakeBrighter()
     {
         brightness = 0.15f;
+        spriteRenderer.color = new Color(1,1,1,brightness);
     }
 }

@@ -20,8 +20,8 @@ public class Treasure : MonoBehaviour
         distance = Random.Range(0, 0.4f);
         animator = GetComponent<Animator>();
         startY = transform.position.y;
-        // Integer overload returns only -1 or 0, so direction is always -1 here.
-        direction = Random.Range(-1, 1);
+        // Integer overload excludes the max, so this gives 0 or 1: -1 or 1 by chance.
+        direction = Random.Range(0, 2);
         if(direction <= 0)
         {
             direction = -1;

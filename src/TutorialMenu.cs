@@ -43,6 +43,11 @@ public class TutorialMenu : MonoBehaviour
     }
     void HandleInput()
     {
+        // Keyboard or gamepad path of the close button.
+        if(Input.GetButtonDown("Jump"))
+        {
+            TutorialClick();
+        }
     }
     public void SetText()
     {

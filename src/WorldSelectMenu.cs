@@ -50,7 +50,7 @@ public class WorldSelectMenu : MonoBehaviour
 
         for (int i = 0; i < 4; i++)
         {
-            shadows[i].GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
+            shadows[i].GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
         }
 
         if (worldsOpen > 1f)
