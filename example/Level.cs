@@ -8,6 +8,7 @@ using UnityEngine.UI;
 public class Level
 {
     public const int GroundLayer = 8;
+    public const float FrameTime = 0.02f;
 
     public GameManager gameManager;
     public AudioHandler audio;
@@ -159,6 +160,17 @@ public class Level
         dagger.gameObject.AddComponent<SpriteRenderer>();
         dagger.transform.position = position;
         return dagger;
+    }
+
+    /// <summary>
+    /// Runs frames of FrameTime for the time given.
+    /// </summary>
+    public static void Run(float seconds)
+    {
+        for (int i = 0; i < (int)System.Math.Round(seconds / FrameTime); i++)
+        {
+            Engine.Frame(FrameTime);
+        }
     }
 
     /// <summary>

@@ -4,17 +4,15 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-const float frameTime = 0.02f;
-
 Level level = new Level(2);
-Engine.Frame(frameTime);
+Engine.Frame(Level.FrameTime);
 level.timer.StartTimer();
 Play(3);
 
 Level.Touch(level.treasure, level.player.gameObject);
 Say("Treasures: " + level.levelManager.treasures + " (player " + level.player.treasures + ")");
 Level.Touch(level.sign, level.player.gameObject);
-Engine.Frame(frameTime);
+Engine.Frame(Level.FrameTime);
 Say("Tutorial: " + level.tutorialMenu.headerText.text);
 level.tutorialMenu.tutorialCloseButton.onClick.Invoke();
 
@@ -33,7 +31,7 @@ level.timer.StopTimer();
 level.results.FadeIn();
 while (level.results.continueText.text == "")
 {
-    Engine.Frame(frameTime);
+    Engine.Frame(Level.FrameTime);
 }
 StageClearMenu results = level.results;
 int stars = 0;
@@ -48,7 +46,7 @@ results.continueButton.onClick.Invoke();
 Say("Scene loaded: " + SceneName());
 
 WorldSelectMenu menu = Level.WorldMenu();
-Engine.Frame(frameTime);
+Engine.Frame(Level.FrameTime);
 Say(menu.worldText.text + ": stars " + menu.starsText.text + ", treasures " + menu.treasuresText.text + ", fairies " + menu.fairiesText.text);
 menu.buttons[1].onClick.Invoke();
 Say(menu.worldText.text + ": stars " + menu.starsText.text + ", treasures " + menu.treasuresText.text + ", fairies " + menu.fairiesText.text);
@@ -57,10 +55,7 @@ Say("Scene loaded: " + SceneName() + " for world " + level.gameManager.selectedW
 
 void Play(float seconds)
 {
-    for (int i = 0; i < (int)System.Math.Round(seconds / frameTime); i++)
-    {
-        Engine.Frame(frameTime);
-    }
+    Level.Run(seconds);
     Say("Timer: " + level.timer.timeText.text);
 }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Level;
 
 // The stand-in holds one running scene in static state, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -9,7 +10,6 @@ using Xunit;
 /// </summary>
 public abstract class LevelTest
 {
-    protected const float FrameTime = 0.02f;
     protected readonly Level level;
 
     protected LevelTest()
@@ -18,13 +18,5 @@ public abstract class LevelTest
         GameManager.paused = false;
         level = new Level(2);
         Engine.Frame(FrameTime);
-    }
-
-    protected static void Run(float seconds)
-    {
-        for (int i = 0; i < (int)System.Math.Round(seconds / FrameTime); i++)
-        {
-            Engine.Frame(FrameTime);
-        }
     }
 }

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Level;
 
 /// <summary>
 /// Level 2's star times are 24, 19 and 15 seconds.
