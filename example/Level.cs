@@ -174,6 +174,17 @@ public class Level
     }
 
     /// <summary>
+    /// A mouse click on a button: the left button goes down for a frame, then the click lands
+    /// as it is let go.
+    /// </summary>
+    public static void Click(Button button)
+    {
+        Input.PressMouseButton(0);
+        Engine.Frame(FrameTime);
+        button.onClick.Invoke();
+    }
+
+    /// <summary>
     /// A touch between two colliders, handed to the target as the engine would.
     /// </summary>
     public static void Touch(Component target, GameObject other)

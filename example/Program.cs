@@ -42,7 +42,7 @@ foreach (GameObject star in new[] { results.menuStar1, results.menuStar2, result
 Say(results.timeText.text + ", three stars at " + results.threeStarText.text + ", stars: " + stars);
 Say(results.treasureText.text + " " + results.treasureAmountText.text + ", " + results.fairyText.text + " " + results.foundText.text);
 Say("[" + results.continueText.text + "] [" + results.replayText.text + "]: continue");
-results.continueButton.onClick.Invoke();
+Level.Click(results.continueButton);
 Say("Scene loaded: " + SceneName());
 
 WorldSelectMenu menu = Level.WorldMenu();

@@ -276,8 +276,9 @@ public class StageClearMenu : MonoBehaviour
                     GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().EndLevel(2);
                 }
             }
-            // Mirrors RestartClick.
-            if (Input.GetButtonDown("Fire1"))
+            // Mirrors RestartClick. A left click also presses Fire1, so a click is left to the
+            // buttons.
+            else if (Input.GetButtonDown("Fire1") && !Input.GetMouseButtonDown(0))
             {
                 rushTapped = false;
                 GameObject.FindGameObjectWithTag("AudioHandler").GetComponent<AudioHandler>().PlaySfx(8);

@@ -83,7 +83,7 @@ public class WallCrawler : MonoBehaviour
 
         // Raycast check for wall at edges
         RaycastHit2D wallCheck = Physics2D.Raycast(origin, forwardDir, dist, controller.collisionMask);
-        Debug.DrawRay(origin, Vector2.down * dist, Color.blue);
+        Debug.DrawRay(origin, forwardDir * dist, Color.blue);
 
         // No wall within 1 unit to the side means the crawler has passed the end of the wall, so
         // it reverses.

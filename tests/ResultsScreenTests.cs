@@ -126,26 +126,45 @@ public class ResultsScreenTests : LevelTest
         Assert.Equal(0, Manager.stars[99]);
     }
 
-    void PressOnceShown(string button)
+    void PressOnceShown(int levelNumber, params string[] buttons)
     {
-        Finish(2, 16, 2, false);
+        Finish(levelNumber, 16, 2, false);
         RevealAll();
-        Input.Press(button);
+        foreach (string button in buttons)
+        {
+            Input.Press(button);
+        }
         Engine.Frame(FrameTime);
     }
 
     [Fact]
     public void JumpContinues()
     {
-        PressOnceShown("Jump");
+        PressOnceShown(2, "Jump");
         Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(2, Manager.treasures[1]);
     }
 
     [Fact]
+    public void AMouseClickOnContinueContinues()
+    {
+        Finish(2, 16, 2, false);
+        RevealAll();
+        Click(Results.continueButton);
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    [Fact]
+    public void JumpWithFire1AtTheLastLevelGoesToTheOutro()
+    {
+        PressOnceShown(100, "Jump", "Fire1");
+        Assert.Equal("Outro", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
     public void Fire1Replays()
     {
-        PressOnceShown("Fire1");
+        PressOnceShown(2, "Fire1");
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(2, Manager.stars[1]);
     }

@@ -18,6 +18,7 @@ namespace UnityEngine
     {
         static readonly HashSet<string> buttons = new HashSet<string>();
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        static readonly HashSet<int> mouseButtons = new HashSet<int>();
 
         public static bool GetButtonDown(string buttonName)
         {
@@ -27,6 +28,11 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key)
         {
             return keys.Contains(key);
+        }
+
+        public static bool GetMouseButtonDown(int button)
+        {
+            return mouseButtons.Contains(button);
         }
 
         /// <summary>
@@ -45,10 +51,24 @@ namespace UnityEngine
             keys.Add(key);
         }
 
+        /// <summary>
+        /// The host's part: the mouse button is down for the next frame. As in Unity's default
+        /// input settings, the left button (0) also presses "Fire1".
+        /// </summary>
+        public static void PressMouseButton(int button)
+        {
+            mouseButtons.Add(button);
+            if (button == 0)
+            {
+                buttons.Add("Fire1");
+            }
+        }
+
         internal static void Release()
         {
             buttons.Clear();
             keys.Clear();
+            mouseButtons.Clear();
         }
     }
 
