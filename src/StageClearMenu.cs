@@ -207,8 +207,7 @@ public class StageClearMenu : MonoBehaviour
                 float oneStarTime = GameObject.FindGameObjectWithTag("GameManager").GetComponent<StarTimes>().GetStarTime(level, 1);
                 float twoStarTime = GameObject.FindGameObjectWithTag("GameManager").GetComponent<StarTimes>().GetStarTime(level, 2);
 
-                float threeStarTimer = GameObject.FindGameObjectWithTag("GameManager").GetComponent<StarTimes>().GetStarTime(level, 3);
-                threeStarTime = threeStarTimer;
+                threeStarTime = GameObject.FindGameObjectWithTag("GameManager").GetComponent<StarTimes>().GetStarTime(level, 3);
 
                 finalTime = GameObject.FindGameObjectWithTag("Player").GetComponent<Timer>().GetEndTime();
 
@@ -222,7 +221,7 @@ public class StageClearMenu : MonoBehaviour
                 {
                     stars += 1;
                 }
-                if(finalTime <= threeStarTimer)
+                if(finalTime <= threeStarTime)
                 {
                     stars += 1;
                 }
