@@ -42,7 +42,7 @@ public class StageClearMenu : MonoBehaviour
     /// Overwritten with the level's collected treasure count when state 2 finishes; the 5 only
     /// stands until then.
     /// </summary>
-    float maxTreasures = 5;
+    float collectedTreasures = 5;
 
     float revealTimer;
     public float smoothTime = 0.9F;
@@ -131,9 +131,8 @@ public class StageClearMenu : MonoBehaviour
             }
             else
             {
-                // maxTreasures holds the collected count here, not the level total; the fairy is
-                // passed as 0 or 1.
-                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)maxTreasures, f);
+                // The fairy is passed as 0 or 1.
+                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, f);
                 // EndLevel(2) is used for continue and EndLevel(3) for replay, matching the input
                 // handling in state 4.
                 GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().EndLevel(2);
@@ -161,7 +160,7 @@ public class StageClearMenu : MonoBehaviour
                 f = 0;
             }
  
-            GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)maxTreasures, f);
+            GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, f);
             GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().EndLevel(3);
             continueButton.enabled = false;
             restartButton.enabled = false;
@@ -198,7 +197,7 @@ public class StageClearMenu : MonoBehaviour
 
                 // Results are read once, at the moment the slide ends, so the level and timer must
                 // still exist then.
-                maxTreasures = GameObject.Find("LevelManager").GetComponent<LevelManager>().treasures;
+                collectedTreasures = GameObject.Find("LevelManager").GetComponent<LevelManager>().treasures;
                 fairy = GameObject.Find("LevelManager").GetComponent<LevelManager>().fairy;
 
                 int level = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().Getlevel();
@@ -271,7 +270,7 @@ public class StageClearMenu : MonoBehaviour
                 }
                 else
                 {
-                    GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)maxTreasures, f);
+                    GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, f);
                     GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().EndLevel(2);
                 }
             }
@@ -292,7 +291,7 @@ public class StageClearMenu : MonoBehaviour
                     f = 0;
                 }
 
-                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)maxTreasures, f);
+                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, f);
                 GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().EndLevel(3);
             }
         }
@@ -343,7 +342,7 @@ public class StageClearMenu : MonoBehaviour
         treasureText.text = "Treasure";
         // Shows the collected count directly, skipping the count-up that revealState 7 and 8
         // perform.
-        treasureAmountText.text = "" + maxTreasures + "/" + 5;
+        treasureAmountText.text = "" + collectedTreasures + "/" + 5;
         fairyText.text = "Fairy";
         if(fairy)
         {
@@ -489,7 +488,7 @@ public class StageClearMenu : MonoBehaviour
         {
             // Alternates 7 and 8 so each increment waits one tick; treasures starts at 0 and stops
             // at the collected count.
-            if(treasures < maxTreasures)
+            if(treasures < collectedTreasures)
             {
                 revealState = 7;
                 treasures += 1;
