@@ -106,25 +106,25 @@ public class StageClearMenu : MonoBehaviour
         {
             GameObject.FindGameObjectWithTag("AudioHandler").GetComponent<AudioHandler>().PlaySfx(8);
             state = 5;
-            int f = 0;
+            int fairies = 0;
             if(fairy)
             {
-                f = 1;
+                fairies = 1;
             }
             else
             {
-                f = 0;
+                fairies = 0;
             }
  
-            int c = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().currentScene;
+            int scene = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().currentScene;
             // These scene numbers fade the music; 100 also ends the game with the outro instead of
             // recording goals.
-            if(c == 20 || c == 40 || c == 60 ||c == 80 || c == 100)
+            if(scene == 20 || scene == 40 || scene == 60 ||scene == 80 || scene == 100)
             {
                GameObject.FindGameObjectWithTag("AudioHandler").GetComponent<AudioHandler>().fadeMusic = true;
                
             }
-            if(c == 100)
+            if(scene == 100)
             {
                 GameObject.FindGameObjectWithTag("ControlCanvas").GetComponent<ControlCanvas>().DisableController();
                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().LoadOutro();
@@ -132,7 +132,7 @@ public class StageClearMenu : MonoBehaviour
             else
             {
                 // The fairy is passed as 0 or 1.
-                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, f);
+                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, fairies);
                 // EndLevel(2) is used for continue and EndLevel(3) for replay, matching the input
                 // handling in state 4.
                 GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().EndLevel(2);
@@ -150,17 +150,17 @@ public class StageClearMenu : MonoBehaviour
             rushTapped = false;
             GameObject.FindGameObjectWithTag("AudioHandler").GetComponent<AudioHandler>().PlaySfx(8);
             state = 5;
-            int f = 0;
+            int fairies = 0;
             if(fairy)
             {
-                f = 1;
+                fairies = 1;
             }
             else
             {
-                f = 0;
+                fairies = 0;
             }
  
-            GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, f);
+            GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, fairies);
             GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().EndLevel(3);
             continueButton.enabled = false;
             restartButton.enabled = false;
@@ -249,28 +249,28 @@ public class StageClearMenu : MonoBehaviour
                 rushTapped = false;
                 GameObject.FindGameObjectWithTag("AudioHandler").GetComponent<AudioHandler>().PlaySfx(8);
                 state = 5;
-                int f = 0;
+                int fairies = 0;
                 if(fairy)
                 {
-                    f = 1;
+                    fairies = 1;
                 }
                 else
                 {
-                    f = 0;
+                    fairies = 0;
                 }
-                int c = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().currentScene;
-                if(c == 20 || c == 40 || c == 60 ||c == 80 || c == 100)
+                int scene = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().currentScene;
+                if(scene == 20 || scene == 40 || scene == 60 ||scene == 80 || scene == 100)
                 {
                    GameObject.FindGameObjectWithTag("AudioHandler").GetComponent<AudioHandler>().fadeMusic = true;
                    
                 }
-                if(c == 100)
+                if(scene == 100)
                 {
                     GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().LoadOutro();
                 }
                 else
                 {
-                    GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, f);
+                    GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, fairies);
                     GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().EndLevel(2);
                 }
             }
@@ -281,17 +281,17 @@ public class StageClearMenu : MonoBehaviour
                 rushTapped = false;
                 GameObject.FindGameObjectWithTag("AudioHandler").GetComponent<AudioHandler>().PlaySfx(8);
                 state = 5;
-                int f = 0;
+                int fairies = 0;
                 if(fairy)
                 {
-                    f = 1;
+                    fairies = 1;
                 }
                 else
                 {
-                    f = 0;
+                    fairies = 0;
                 }
 
-                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, f);
+                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().SetGoals((int)stars, (int)collectedTreasures, fairies);
                 GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().EndLevel(3);
             }
         }

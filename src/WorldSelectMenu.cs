@@ -80,21 +80,21 @@ public class WorldSelectMenu : MonoBehaviour
         }
     }
 
-    public void SelectWorld(int w)
+    public void SelectWorld(int world)
     {
         // Set new selection, changing icon position
 
-        if (w != selection)
+        if (world != selection)
         {
             GameObject.FindGameObjectWithTag("AudioHandler").GetComponent<AudioHandler>().PlaySfx(8);
         }
 
-        selection = w;
+        selection = world;
 
         Vector2 newPos = new Vector2(0f, -8f);
         // The slots are 102.4 apart and centred on 0: world 3 sits at 0, and worlds 1 and 5 sit at
         // -204.8 and 204.8. Any other value leaves x at 0.
-        switch (w)
+        switch (world)
         {
             case 1:
                 newPos.x = -204.8f;
